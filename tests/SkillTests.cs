@@ -145,7 +145,7 @@ public class SkillTests : EngineTest
     }
 
     [Fact]
-    public void AnotherSkillWaitsInTheQueueAndANormalOneIsDropped()
+    public void AQueuedSkillStartsWhenTheRunningOneEndsAndANormalOneIsDropped()
     {
         ISkillCore.Register();
         SkillInfo normal = new SkillInfo(1, 1, 0, 0, "DemoEffect");
@@ -159,6 +159,12 @@ public class SkillTests : EngineTest
         control.UseSkill(3, aim);
         Assert.True(control.IsQueue);
 
+        FramesUntil(() => first.State.Name == SkillStateType.CD, Dt);
+        Assert.InRange(FramesUntil(() => queued.State.Name == SkillStateType.Chant, Dt), 0, 1);
+        Assert.Same(queued, control.Useing);
+        Assert.Same(aim, queued._updata);
+        Assert.False(control.IsQueue);
+        FramesUntil(() => queued.State.Name == SkillStateType.Useing, Dt);
         Assert.Equal(SkillStateType.Idle, normal.State.Name);
     }
 

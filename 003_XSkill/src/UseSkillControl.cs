@@ -52,6 +52,13 @@ namespace XSkill
         /// </summary>
         public void OnUpdate()
         {
+            // Once the running ability has ended, the queued one leaves the queue and starts.
+            if (skill_Using == null && skill_Queue != null)
+            {
+                SkillInfo queued = skill_Queue;
+                skill_Queue = null;
+                UseSkill(queued.Id, queued._updata);
+            }
             for (int i = 0; i < m_Solts.Count; i++)
             {
                 SkillSlot solt = m_Solts[i];
