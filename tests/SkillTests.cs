@@ -231,4 +231,17 @@ public class SkillTests : EngineTest
         Assert.Contains("UnCallDelay probe-key", log);
         Assert.Empty(effect.objlist);
     }
+
+    [Fact]
+    public void PlayByScriptNameRunsTheHeldSkillToCooldown()
+    {
+        ISkillCore.Register();
+        SkillInfo skill = new SkillInfo(5, 1, 0, 0, "DemoEffect");
+        UseSkillControl control = Character("Hero", skill);
+        control.gameObject.GetComponent<ISkillControl>().Play("DemoEffect", 5);
+        FramesUntil(() => skill.State.Name == SkillStateType.Useing, Dt);
+        FramesUntil(() => skill.State.Name == SkillStateType.CD, Dt);
+        FramesUntil(() => skill.State.Name == SkillStateType.Idle, Dt);
+        Assert.Empty(ISkillCore.Instance.actorCenter.GetESActors());
+    }
 }

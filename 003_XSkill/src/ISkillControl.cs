@@ -30,7 +30,7 @@ namespace XSkill
         }
 
         /// <summary>
-        /// This overload leaves skill null, so Eixt and Abort on the resulting effect would throw.
+        /// The skill is the one of that id held by the UseSkillControl on this object.
         /// </summary>
         public TemplateActor Play(string templateEsName,int skillId)
         {
@@ -39,6 +39,7 @@ namespace XSkill
             param.main = this;
             param.TemplateEsScript = templateEsName;
             param.SkillId = skillId;
+            param.skill = gameObject.GetComponent<UseSkillControl>().GetSkill(skillId);
             if (ISkillCore.Instance != null)
             {
                 actor = ISkillCore.Instance.PlayActor(param);
