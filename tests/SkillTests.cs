@@ -244,4 +244,27 @@ public class SkillTests : EngineTest
         FramesUntil(() => skill.State.Name == SkillStateType.Idle, Dt);
         Assert.Empty(ISkillCore.Instance.actorCenter.GetESActors());
     }
+
+    [Fact]
+    public void ChantAndUseProgressRunFromZeroToOne()
+    {
+        ISkillCore.Register();
+        SkillInfo skill = new SkillInfo(2, 1, 0, 0, "DemoEffect");
+        UseSkillControl control = Character("Hero", skill);
+        control.UseSkill(2);
+        Assert.Equal(0, skill.ProgressChant);
+        EngineLoop.Frame(Dt);
+        EngineLoop.Frame(Dt);
+        Assert.InRange(skill.ProgressChant, 0.39f, 0.41f);
+        FramesUntil(() => skill.State.Name == SkillStateType.Useing, Dt);
+        Assert.Equal(1, skill.ProgressChant);
+        Assert.Equal(0, skill.ProgressUse);
+        for (int i = 0; i < 5; i++)
+        {
+            EngineLoop.Frame(Dt);
+        }
+        Assert.InRange(skill.ProgressUse, 0.49f, 0.51f);
+        FramesUntil(() => skill.State.Name == SkillStateType.CD, Dt);
+        Assert.Equal(1, skill.ProgressUse);
+    }
 }

@@ -40,7 +40,10 @@ namespace XSkill
                 Ctrl.state.SetState(StageType.Useing);
             }
             else
+            {
                 dtime += Time.deltaTime;
+                Ctrl.skill.progressChant = System.Math.Min(dtime / Ctrl.ChantTime, 1);
+            }
         }
     }
 

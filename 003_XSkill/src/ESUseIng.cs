@@ -42,6 +42,8 @@ namespace XSkill
                 }
             }
             dtime += Time.deltaTime;
+            if (Ctrl.LifeTime > 0)
+                Ctrl.skill.progressUse = System.Math.Min(dtime / Ctrl.LifeTime, 1);
         }
     }
 

@@ -29,6 +29,7 @@ namespace XSkill
         public SkillState State = null;
 
         public float progressChant = 0;//0-1
+        public float progressUse = 0;//0-1
         /// <summary>
         /// Cooldown progress is cd / cdMax, for example 0.5 / 1 = 0.5. A value of 0 would divide by
         /// zero.
@@ -90,7 +91,7 @@ namespace XSkill
         {
             get
             {
-                return 0;
+                return progressUse;
             }
         }
 

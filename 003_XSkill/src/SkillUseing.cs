@@ -21,6 +21,7 @@ namespace XSkill
         public override void Enter(SkillInfo _skill, EventParam _data)
         {
             this.skill = _skill; 
+            skill.progressUse = 0;
                       
         }
 
