@@ -238,7 +238,10 @@ public class SkillTests : EngineTest
         ISkillCore.Register();
         SkillInfo skill = new SkillInfo(5, 1, 0, 0, "DemoEffect");
         UseSkillControl control = Character("Hero", skill);
-        control.gameObject.GetComponent<ISkillControl>().Play("DemoEffect", 5);
+        ISkillControl character = control.gameObject.GetComponent<ISkillControl>();
+        character.Play("Missing", 5);
+        Assert.Empty(ISkillCore.Instance.actorCenter.GetESActors());
+        character.Play("DemoEffect", 5);
         FramesUntil(() => skill.State.Name == SkillStateType.Useing, Dt);
         FramesUntil(() => skill.State.Name == SkillStateType.CD, Dt);
         FramesUntil(() => skill.State.Name == SkillStateType.Idle, Dt);

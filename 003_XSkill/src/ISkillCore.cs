@@ -16,8 +16,8 @@ namespace XSkill
         public static ISkillCore Instance = null;
         private List<ISkillControl> allContrlList = new List<ISkillControl>();
         /// <summary>
-        /// Maps a short type name to its type; types with the same name in different namespaces
-        /// collide.
+        /// Maps a short type name to its type; of types with the same name in different namespaces,
+        /// the first one scanned is kept.
         /// </summary>
         public Dictionary<string, Type> ESScriptMap = new Dictionary<string, Type>();
         public TemplateActorCenter actorCenter = new TemplateActorCenter();
@@ -182,7 +182,7 @@ namespace XSkill
                 Type bt = item.BaseType;
                 if (bt == null) continue;
             
-                if (item.BaseType.Name == template.Name)
+                if (item.BaseType.Name == template.Name && !ret.ContainsKey(item.Name))
                 {
                     ret.Add(item.Name, item);
                 }
@@ -245,6 +245,7 @@ namespace XSkill
                 if(controlScript==null)
                 {
                     Debug.LogError("XSkill模块初始化失败.错误消息=>未能找到对ISkillCore的实现.");
+                    Destroy(core);
                     return;
                 }
 

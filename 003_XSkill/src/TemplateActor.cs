@@ -24,8 +24,8 @@ namespace XSkill
 
         /// <summary>
         /// Builds a child object named after the effect script, attaches the registered type and
-        /// starts it in the chant stage. If the name is not registered, the child object is left
-        /// behind and MainScript stays null.
+        /// starts it in the chant stage. If the name is not registered, MainScript stays null and
+        /// the actor center drops this runner.
         /// </summary>
         public void ExcuteEffectCS(UseData param)
         {
@@ -52,8 +52,8 @@ namespace XSkill
         }
 
         /// <summary>
-        /// Does nothing while MainScript is null, so a runner whose script failed to load is never
-        /// destroyed here.
+        /// Does nothing while MainScript is null; a runner whose script failed to load is destroyed
+        /// by the actor center instead.
         /// </summary>
         public void RemoveThis()
         {

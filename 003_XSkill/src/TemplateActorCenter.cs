@@ -5,7 +5,7 @@ namespace XSkill
 {
     /// <summary>
     /// Keeps every live runner. The lookups here read MainScript on each entry, so a runner whose
-    /// MainScript is null makes them throw.
+    /// script did not load is not kept.
     /// </summary>
     public class TemplateActorCenter
     {
@@ -22,6 +22,9 @@ namespace XSkill
             TemplateActor actor = TemplateActor.CreateNewActuator(param.TemplateEsScript);
             AllActuator_Map.Add(actor);
             actor.ExcuteEffectCS(param);
+            // A script name that is not registered leaves MainScript null; that runner is dropped.
+            if (actor.MainScript == null && AllActuator_Map.Remove(actor))
+                Object.Destroy(actor.gameObject);
 
             return actor;
         }
