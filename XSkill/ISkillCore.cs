@@ -175,14 +175,12 @@ namespace XSkill
                 }
             }
 
-            var esList = typeList.ToArray();
-            var template = _type;
-            foreach (var item in esList)
+            foreach (var item in typeList)
             {
                 Type bt = item.BaseType;
                 if (bt == null) continue;
             
-                if (item.BaseType.Name == template.Name && !ret.ContainsKey(item.Name))
+                if (item.BaseType.Name == _type.Name && !ret.ContainsKey(item.Name))
                 {
                     ret.Add(item.Name, item);
                 }
@@ -196,8 +194,6 @@ namespace XSkill
         /// </summary>
         public static Type LoadSingleScript(string assembly, Type _type)
         {
-            Dictionary<string, Type> ret = new Dictionary<string, Type>();
-            List<Type> typeList = new List<Type>();
             Assembly[] arr = AppDomain.CurrentDomain.GetAssemblies();
             foreach (var _assembly in arr)
             {

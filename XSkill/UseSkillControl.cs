@@ -94,7 +94,6 @@ namespace XSkill
         public SkillInfo GetSkill(int id)
         {
             //1.搜索技能槽
-            SkillInfo result = null;
             for (int i = 0; i < m_Solts.Count; i++)
             {
                 if (m_Solts[i].IsNull)
@@ -106,7 +105,7 @@ namespace XSkill
                     return m_Solts[i].skill;
                 }
             }
-            return result;
+            return null;
         }
 
         void SkillActorStart(SkillInfo _skill)
@@ -218,8 +217,7 @@ namespace XSkill
 
         public static UseSkillControl Create(GameObject obj,int soltCount)
         {
-            UseSkillControl result = null;
-            result = obj.GetComponent<UseSkillControl>();
+            UseSkillControl result = obj.GetComponent<UseSkillControl>();
             if (result == null)
             {
                 result = obj.AddComponent<UseSkillControl>();
